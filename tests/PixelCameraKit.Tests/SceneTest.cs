@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// The engine's statics (screen, play mode, current instances) are shared: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Rotorz.PixelCameraKit.Tests
+{
+	/// <summary>
+	/// Plays the host's part for a test: builds game objects and destroys them afterwards.
+	/// </summary>
+	public abstract class SceneTest : IDisposable
+	{
+		private readonly List<GameObject> _objects = new List<GameObject>();
+
+		protected SceneTest()
+		{
+			Screen.width = 1280;
+			Screen.height = 960;
+			Application.isPlaying = true;
+		}
+
+		protected GameObject Create(string name, float x = 0f, float y = 0f)
+		{
+			var go = new GameObject(name);
+			go.transform.position = new Vector3(x, y, 0f);
+			_objects.Add(go);
+			return go;
+		}
+
+		/// <summary>
+		/// A camera object tagged "MainCamera" with a camera and a pixel camera.
+		/// </summary>
+		protected PixelCamera CreatePixelCamera(float x = 0f, float y = 0f)
+		{
+			var go = Create("Camera", x, y);
+			go.tag = "MainCamera";
+			go.AddComponent<Camera>();
+			return go.AddComponent<PixelCamera>();
+		}
+
+		public void Dispose()
+		{
+			foreach (var go in _objects)
+				UnityEngine.Object.Destroy(go);
+		}
+	}
+}
