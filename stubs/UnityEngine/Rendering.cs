@@ -62,7 +62,11 @@ namespace UnityEngine
 		public void DisableKeyword(string keyword) { _keywords.Remove(keyword); }
 		public bool IsKeywordEnabled(string keyword) { return _keywords.Contains(keyword); }
 
-		public bool SetPass(int pass) { return true; }
+		public bool SetPass(int pass)
+		{
+			GL.Material = this;
+			return true;
+		}
 
 		internal override Object Copy()
 		{
@@ -84,10 +88,18 @@ namespace UnityEngine
 
 		public static Matrix4x4 modelview { get; set; }
 
+		// The material whose pass is set, which the next quad is drawn with.
+		internal static Material Material;
+
 		/// <summary>
 		/// Gets the vertices of the last quad drawn, in the order given.
 		/// </summary>
 		public static Vector3[] LastQuad { get; private set; }
+
+		/// <summary>
+		/// Gets the material that the last quad was drawn with.
+		/// </summary>
+		public static Material LastQuadMaterial { get; private set; }
 
 		// Nothing is drawn, so the matrices are not applied.
 		public static void PushMatrix() { }
@@ -98,6 +110,10 @@ namespace UnityEngine
 
 		public static void Vertex3(float x, float y, float z) { s_Vertices.Add(new Vector3(x, y, z)); }
 
-		public static void End() { LastQuad = s_Vertices.ToArray(); }
+		public static void End()
+		{
+			LastQuad = s_Vertices.ToArray();
+			LastQuadMaterial = Material;
+		}
 	}
 }
