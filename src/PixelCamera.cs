@@ -400,8 +400,8 @@ namespace Rotorz.PixelCameraKit
 			// The offset is the bottom-left corner, because the camera position is the centre of
 			// the view.
 			this.ViewportOffsetInWorld = (Vector2)transform_position - (this.ViewportSizeInWorld / 2f);
-			this.ViewportOffsetInPixels = this.ViewportOffsetInWorld * this.PixelsPerUnit;
-			this.ViewportOffset = this.ViewportOffsetInWorld * this.ViewportPixelsPerUnit;
+			this.ViewportOffsetInPixels = this.ViewportOffsetInWorld * this.ViewportPixelsPerUnit;
+			this.ViewportOffset = this.ViewportOffsetInWorld * this.PixelsPerUnit;
 
 			this.ViewportRectInWorld = new Rect(
 				this.ViewportOffsetInWorld.x,

@@ -29,8 +29,7 @@ namespace Rotorz.PixelCameraKit
 		public int CellSize
 		{
 			get { return _cellSize; }
-			// Zero is allowed here even though UpdateMaterialMetrics divides by the cell size.
-			set { _cellSize = Mathf.Max(0, value); }
+			set { _cellSize = Mathf.Max(1, value); }
 		}
 
 		/// <summary>

@@ -41,6 +41,14 @@ namespace Rotorz.PixelCameraKit.Tests
 			return go.AddComponent<PixelCamera>();
 		}
 
+		protected static void AssertRect(Rect expected, Rect actual)
+		{
+			Assert.Equal(expected.x, actual.x, 3);
+			Assert.Equal(expected.y, actual.y, 3);
+			Assert.Equal(expected.width, actual.width, 3);
+			Assert.Equal(expected.height, actual.height, 3);
+		}
+
 		public void Dispose()
 		{
 			foreach (var go in _objects)
