@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -49,10 +50,46 @@ namespace Rotorz.PixelCameraKit.Tests
 			Assert.Equal(expected.height, actual.height, 3);
 		}
 
+		/// <summary>
+		/// Runs the action and returns what the engine logged to standard error meanwhile.
+		/// </summary>
+		protected static string CaptureLog(Action action)
+		{
+			var log = new StringWriter();
+			TextWriter previous = Console.Error;
+			Console.SetError(log);
+			try {
+				action();
+			}
+			finally {
+				Console.SetError(previous);
+			}
+			return log.ToString();
+		}
+
 		public void Dispose()
 		{
 			foreach (var go in _objects)
 				UnityEngine.Object.Destroy(go);
+		}
+	}
+
+	/// <summary>
+	/// A caller's own motion controller whose sampling each test scripts.
+	/// </summary>
+	public sealed class ScriptedController : CameraBehaviour, ICameraMotionController
+	{
+		public Action<CameraMotion> OnSample = motion => { };
+		public int SampleCount;
+
+		public CameraMotion CreateMotion(PixelCamera camera) { return new CameraMotion(camera, this); }
+
+		public void PrepareForSample(CameraMotion motion) { }
+
+		public void Sample(CameraMotion motion)
+		{
+			++SampleCount;
+			OnSample(motion);
 		}
 	}
 }
