@@ -34,7 +34,6 @@ namespace UnityEngine
 
 		public override bool Equals(object other) { return other is Vector2 && this == (Vector2)other; }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0}, {1})", x, y); }
 	}
 
 	public struct Vector3

@@ -30,11 +30,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object obj)
-		{
-			return IsAlive(obj);
-		}
-
 		public override bool Equals(object other)
 		{
 			return this == (other as Object);
@@ -179,7 +174,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName)
 		{
 			foreach (var component in _components.ToArray()) {
-				if (component && component.IsEnabled)
+				if (component != null && component.IsEnabled)
 					component.CallMessage(methodName);
 			}
 		}

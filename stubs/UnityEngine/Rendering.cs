@@ -31,14 +31,12 @@ namespace UnityEngine
 
 		public static int PropertyToID(string name)
 		{
-			lock (s_PropertyIDs) {
-				int id;
-				if (!s_PropertyIDs.TryGetValue(name, out id)) {
-					id = s_PropertyIDs.Count + 1;
-					s_PropertyIDs[name] = id;
-				}
-				return id;
+			int id;
+			if (!s_PropertyIDs.TryGetValue(name, out id)) {
+				id = s_PropertyIDs.Count + 1;
+				s_PropertyIDs[name] = id;
 			}
+			return id;
 		}
 	}
 

@@ -20,7 +20,7 @@ namespace Rotorz.PixelCameraKit.Tests
 			Assert.Same(first, camera.Motions[0].Controller);
 			Assert.Same(second, camera.Motions[1].Controller);
 			Assert.Same(camera, PixelCamera.MainInstance);
-			camera.enabled = false;
+			camera.gameObject.SetActive(false);
 			Assert.Null(PixelCamera.MainInstance);
 		}
 
