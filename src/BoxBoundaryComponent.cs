@@ -40,10 +40,11 @@ namespace Rotorz.PixelCameraKit
 
 				// Transform to world space.
 				var worldMinPoint = rectTransform.TransformPoint(rect.x, rect.y, 0);
-				// Only the minimum corner is moved to world space. Width and height stay in local
-				// units, so transform scale and rotation do not change the size.
+				var worldMaxPoint = rectTransform.TransformPoint(rect.xMax, rect.yMax, 0);
 				rect.x = worldMinPoint.x;
 				rect.y = worldMinPoint.y;
+				rect.width = worldMaxPoint.x - worldMinPoint.x;
+				rect.height = worldMaxPoint.y - worldMinPoint.y;
 
 				return rect;
 			}

@@ -97,10 +97,10 @@ namespace Rotorz.PixelCameraKit
 		public bool Remove(CameraMotion item)
 		{
 			if (item == null) { throw new ArgumentNullException("item"); }
-			// Removal is decided by controller in the map, then removed from the list by equality.
-			if (_map.Remove(item.Controller))
+			// Removal is decided by the list, then the controller's entry leaves the map.
+			if (_motions.Remove(item))
 			{
-				_motions.Remove(item);
+				_map.Remove(item.Controller);
 				return true;
 			}
 			return false;

@@ -49,8 +49,8 @@ namespace Rotorz.PixelCameraKit
 		private void OnDisable()
 		{
 			// The flag is read again on disable, so changing it while enabled decides whether
-			// Current is cleared.
-			if (MakeCurrentWhenEnabled) {
+			// Current is cleared. Another instance that has since become current stays current.
+			if (MakeCurrentWhenEnabled && ReferenceEquals(InteractivePointChecker.Current, this)) {
 				// After this, Current falls back to the always-allow checker on its next read.
 				InteractivePointChecker.Current = null;
 			}

@@ -71,7 +71,7 @@ namespace Rotorz.PixelCameraKit
 
 			// Components are looked up lazily on the first render and again only while the lookup
 			// fails.
-			if (_camera == null)
+			if (_camera == null || _pixelCamera == null)
 			{
 				_camera = GetComponent<Camera>();
 				_pixelCamera = GetComponent<PixelCamera>();

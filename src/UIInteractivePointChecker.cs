@@ -37,8 +37,8 @@ namespace Rotorz.PixelCameraKit
         /// </summary>
         private void OnDisable()
         {
-            // This clears Current even if another checker took over after this one was enabled.
-            if (this.MakeCurrentWhenEnabled)
+            // Another checker that took over after this one was enabled stays current.
+            if (this.MakeCurrentWhenEnabled && ReferenceEquals(InteractivePointChecker.Current, this))
                 InteractivePointChecker.Current = null;
         }
 

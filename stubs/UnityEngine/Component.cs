@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: components, behaviours and transforms. The stand-in has no
-// hierarchy, rotation or scale: a transform is a position.
+// hierarchy or rotation: a transform is a position and a scale.
 namespace UnityEngine
 {
 	public class Component : Object
@@ -64,11 +64,13 @@ namespace UnityEngine
 			}
 		}
 
+		public Vector3 localScale = new Vector3(1f, 1f, 1f);
+
 		public bool hasChanged { get; set; }
 
 		public Vector3 TransformPoint(float x, float y, float z)
 		{
-			return _position + new Vector3(x, y, z);
+			return _position + new Vector3(x * localScale.x, y * localScale.y, z * localScale.z);
 		}
 	}
 

@@ -41,5 +41,16 @@ namespace Rotorz.PixelCameraKit.Tests
 			AssertRect(new Rect(1f, 6f, 4f, 4f), constraint.ConstrainRect(new Rect(3f, 8f, 4f, 4f)));
 			AssertRect(new Rect(-5f, 3f, 4f, 4f), constraint.ConstrainRect(new Rect(-6f, 3f, 4f, 4f)));
 		}
+
+		[Fact]
+		public void ScaledBoxKeepsTheCameraInsideItsWorldSize()
+		{
+			// A 10 by 20 box at (1, 2) scaled by 2: bounds -9..11 and -18..22.
+			var box = CreateBox(1f, 2f, 10f, 20f);
+			box.transform.localScale = new Vector3(2f, 2f, 1f);
+
+			AssertRect(new Rect(-9f, -18f, 20f, 40f), box.Bounds);
+			Assert.Equal(new Vector2(11f, -18f), box.Constraint.ConstrainPoint(new Vector2(30f, -30f)));
+		}
 	}
 }
